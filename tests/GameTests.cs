@@ -84,11 +84,14 @@ public class GameTests {
 		Step(answerWait);
 	}
 
-	static void PlayGame(int right) {
+	// Answers the first questions given right and the others wrong; GameManager shows the
+	// result one frame after Quiz gives it the rank.
+	static void PlayGame(int right, int framesShown = 1) {
 		StartGame();
 		for (int i = 0; i < 100; i++) {
-			Answer(i < right);
+			Answer(i < right, framesShown);
 		}
+		Step(1);
 	}
 
 	[Fact]
@@ -122,5 +125,127 @@ public class GameTests {
 		Assert.Equal(4, choices.Distinct().Count());
 		string[] numbers = question.Normalize(NormalizationForm.FormKC).TrimEnd('=', '?').Split('―');
 		Assert.Equal(int.Parse(numbers[0]) - int.Parse(numbers[1]), int.Parse(choices[quiz.AnswerNo() - 1].Normalize(NormalizationForm.FormKC)));
+	}
+
+	[Fact]
+	public void AnswersShowTheirMarkAndMoveOnAfterTheWait() {
+		StartGame();
+		int right = quiz.AnswerNo() - 1;
+		Click("4button" + right);
+		Assert.True(Seen("maruSprite") && !Seen("pekeSprite"));
+		Assert.True(Seen("Akamaru"));
+		Assert.Equal(GameObject.Find("4button" + right).transform.localPosition.y, GameObject.Find("Akamaru").transform.localPosition.y);
+		Assert.Equal(1, rightCount);
+		Step(answerWait - 3);
+		Assert.Equal("[1/100]", Label("questNo"));
+		Step(3);
+		Assert.Equal("[2/100]", Label("questNo"));
+		Assert.False(Seen("maruSprite") || Seen("Akamaru"));
+
+		Click("4button" + quiz.AnswerNo() % 4);
+		Assert.True(Seen("pekeSprite") && !Seen("maruSprite"));
+		Assert.Equal(1, rightCount);
+		Step(answerWait);
+		Assert.Equal("[3/100]", Label("questNo"));
+	}
+
+	[Fact]
+	public void NoAnswerFor10SecondsTimesOut() {
+		StartGame();
+		Seconds(9.5f);
+		Assert.False(Seen("timeoutSprite"));
+		Seconds(0.6f);
+		Assert.True(Seen("timeoutSprite"));
+		Assert.Equal(0, rightCount);
+		Step(answerWait);
+		Assert.Equal("[2/100]", Label("questNo"));
+	}
+
+	[Fact]
+	public void AWholeGameRightEndsWithTheTopRank() {
+		PlayGame(100, 32);
+		Assert.Equal("[100/100]", Label("questNo"));
+		Assert.Equal("------♪ 100点 ♪------\n100問中100問正解\nかかった時間:1分40秒", Label("QLabel"));
+		Assert.Equal("rank4", SpriteOf("kekkaMsg"));
+		Assert.True(Seen("kamiBackground") && Seen("repeatButton"));
+		Assert.Contains("全画面広告", Printed(() => Seconds(2.1f)));
+	}
+
+	[Fact]
+	public void RepeatStartsAgainFromTheFirstQuestion() {
+		PlayGame(100);
+		Click("repeatButton");
+		Step(1);
+		Assert.Equal("[1/100]", Label("questNo"));
+		Assert.Equal(0, rightCount);
+		Assert.False(Seen("kekkaPanel") || Seen("kamiBackground"));
+	}
+
+	[Fact]
+	public void BackKeyQuitsOnAndroidAlone() {
+		bool quit = false;
+		Action quitting = () => quit = true;
+		Application.quitting += quitting;
+		try {
+			Input.held.Add(KeyCode.Escape);
+			Step(1);
+			Assert.False(quit);
+			Application.platform = RuntimePlatform.Android;
+			Step(1);
+			Assert.True(quit);
+		} finally {
+			Application.quitting -= quitting;
+			Application.platform = RuntimePlatform.LinuxPlayer;
+		}
+	}
+
+	[Fact]
+	public void RanksFollowTheCountOfRightAnswers() {
+		int[][] ranks = { new[] { 30, 0 }, new[] { 31, 1 }, new[] { 50, 1 }, new[] { 51, 2 }, new[] { 80, 2 }, new[] { 81, 3 }, new[] { 99, 3 } };
+		foreach (int[] rank in ranks) {
+			Scene.Build();
+			Step(1);
+			PlayGame(rank[0]);
+			Assert.StartsWith("------♪ " + rank[0] + "点 ♪------\n100問中" + rank[0] + "問正解", Label("QLabel"));
+			Assert.Equal("rank" + rank[1], SpriteOf("kekkaMsg"));
+			Assert.False(Seen("kamiBackground"));
+		}
+	}
+
+	// Levels rise at 11, 31, 51, 81 and 100 right of 100; each new level puts its item on the
+	// player and shows it on the item panel, which has shrunk away again by the next new level.
+	[Fact]
+	public void ItemsAreWonAtEachLevel() {
+		string[] items = { "item0", "item1", "item2", "item3", "tiara" };
+		string[] names = { "パフューム", "ドレス", "ロッド", "プリンセスドレス", "ティアラ" };
+		int[] levelAt = { 11, 31, 51, 81, 100 };
+		StartGame();
+		int right = 0;
+		for (int level = 0; level < levelAt.Length; level++) {
+			while (right < levelAt[level] - 1) {
+				Answer(true);
+				right++;
+			}
+			Assert.False(Seen("itemPanel"));
+			Assert.False(Seen(items[level]));
+			Answer(true);
+			right++;
+			Assert.True(Seen("itemPanel"));
+			Assert.Equal(names[level], Label("itemName"));
+			Assert.Same(GameObject.Find(items[level]).GetComponent<SpriteRenderer>().sprite, GameObject.Find("itemImg").GetComponent<Image>().sprite);
+			Assert.True(Seen(items[level]));
+			Assert.Equal(level == 0, Seen("dressBase"));
+			if (level == 2 || level == 3) {
+				Assert.False(Seen(items[level - 2]));
+			}
+		}
+	}
+
+	[Fact]
+	public void GameTimeAddsTheWhole10SecondsOfATimeoutAndTheTimeOfAnAnswer() {
+		StartGame();
+		Answer(true, 16);
+		Seconds(10f);
+		Assert.Equal(10.5f, UnityEngine.Object.FindObjectOfType<hpBarTimer>().GetGameTime());
 	}
 }
