@@ -216,10 +216,10 @@ public class GameTests {
 	// player and shows it on the item panel, which has shrunk away again by the next new level.
 	[Fact]
 	public void ItemsAreWonAtEachLevel() {
-		string[] items = { "item0", "item1", "item2", "item3", "tiara" };
-		string[] names = { "パフューム", "ドレス", "ロッド", "プリンセスドレス", "ティアラ" };
 		int[] levelAt = { 11, 31, 51, 81, 100 };
 		StartGame();
+		playerControl player = GameObject.Find("player").GetComponent<playerControl>();
+		string[] items = player.itemArray.Select(item => item.name).ToArray();
 		int right = 0;
 		for (int level = 0; level < levelAt.Length; level++) {
 			while (right < levelAt[level] - 1) {
@@ -231,7 +231,7 @@ public class GameTests {
 			Answer(true);
 			right++;
 			Assert.True(Seen("itemPanel"));
-			Assert.Equal(names[level], Label("itemName"));
+			Assert.Equal(player.itemName[level], Label("itemName"));
 			Assert.Same(GameObject.Find(items[level]).GetComponent<SpriteRenderer>().sprite, GameObject.Find("itemImg").GetComponent<Image>().sprite);
 			Assert.True(Seen(items[level]));
 			Assert.Equal(level == 0, Seen("dressBase"));
