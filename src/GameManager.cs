@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject kamiPerticle;
 	Quiz quiz;
 
-	int gLevel;
+	int gLevel = -2;
 	AudioSource enemyMsgPanelsound;
 	AudioSource gameOverMsgSound;
 
@@ -69,8 +69,8 @@ public class GameManager : MonoBehaviour {
 			Application.Quit();
 			return;
 		}
-		// gLevel is -1 while playing and -2 once the result has been shown, so only a real rank (0
-		// to 4) triggers GameOver, and only once.
+		// gLevel is -1 while playing and -2 before the first game and once the result has been shown,
+		// so only a real rank (0 to 4) triggers GameOver, and only once.
 		if (gLevel > -1) {
 			GameOver ();
 			// Setting -2 blocks gameResultLevel, which Quiz calls every frame after the last
@@ -124,7 +124,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void gameResultLevel(int level) {
-		// Ignored after the result is shown until GameStart resets gLevel.
+		// Ignored before the first game and after the result is shown until GameStart resets gLevel.
 		if (gLevel != -2) {
 			gLevel = level;
 		}

@@ -101,6 +101,9 @@ public class GameTests {
 		Assert.False(Seen("Panel") || Seen("EnemyMsgPanel") || Seen("player") || Seen("enemy"));
 		Assert.Contains("INLINE_SPOT_ID", IMobileSdkAdsUnityPlugin.registered);
 		Assert.False(IMobileSdkAdsUnityPlugin.bannerVisible.Last());
+		// No rank is given before a game is played.
+		Sprite result = Engine.objects.Find(obj => obj.name == "kekkaMsg").GetComponent<Image>().sprite;
+		Assert.DoesNotContain(result, UnityEngine.Object.FindObjectOfType<GameManager>().kekkaMsg);
 	}
 
 	[Fact]
