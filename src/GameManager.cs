@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour {
 			kamiBackObj.SetActive (true);
 			StartCoroutine(DelayActoin(0.4f, () =>
 			{
-				GameObject go = Instantiate (kamiPerticle, new Vector3 (0.2F, 0.6F, 0), Quaternion.identity) as GameObject;
+				Instantiate (kamiPerticle, new Vector3 (0.2F, 0.6F, 0), Quaternion.identity);
 			}));
 			kamiPerticle.SetActive (true);
 

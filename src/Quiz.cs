@@ -99,8 +99,7 @@ public class Quiz : MonoBehaviour {
 			int no = quizNoArray [questionNo];
 			answerList = quizWordList [no];
 			questionlabel.text = answerList.question;
-			int QuestionNo = questionNo+1;
-			questNoLabel.text = "[" + QuestionNo + "/" + quizWordList.Count+ "]";
+			questNoLabel.text = "[" + (questionNo+1) + "/" + quizWordList.Count+ "]";
 			nextFlag = false;
 			dispQuestionFlag = true;
 		}
@@ -368,10 +367,8 @@ public class Quiz : MonoBehaviour {
 					
 				}
 				
-				Word data4KindQ;
-				data4KindQ = new Word();
 				// Copies the source entry so its other fields carry over before being overwritten.
-				data4KindQ = quizWordList[i];
+				Word data4KindQ = quizWordList[i];
 				// Range with ints excludes the top value, so the correct choice slot is 1 to 4.
 				int randomAnsStr = UnityEngine.Random.Range(1,5);
 				data4KindQ.answerNo = randomAnsStr;

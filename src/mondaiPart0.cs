@@ -53,9 +53,8 @@ public class mondaiPart0 : MonoBehaviour{
 				Debug.Log("まちがってるよ！！");
 				statusMng.playerAns( false );
 			}
-			GameObject obj1 = null;
 			// No object to hide when the result delay ends.
-			nextTimerObj.TimerStart( obj1 );
+			nextTimerObj.TimerStart( null );
 		}
 	}	
 
@@ -105,14 +104,12 @@ public class mondaiPart0 : MonoBehaviour{
 		// four-choice timer.
 		if( QuizObj.MondaiKind() == 0 ){
 
-			bool GetTimerOut = timer.TimerTimeOut();
-			if( GetTimerOut && !dispResultFlag ){
+			if( timer.TimerTimeOut() && !dispResultFlag ){
 				dispResultFlag = true;
 				ansDsp.timeoutDisp();
 				Debug.Log ("Timeout!!!");
 				statusMng.playerAns(false);
-				GameObject aa = null;
-				nextTimerObj.TimerStart( aa );
+				nextTimerObj.TimerStart( null );
 			}
 	
 			// TimeOut() clears its flag when read, so this branch runs once per result delay.

@@ -120,14 +120,12 @@ public class mondaiPart1 : MonoBehaviour{
 
 	void Update () {
 		if(  QuizObj.MondaiKind() == 1 ){
-			bool GetTimerOut = timer.TimerTimeOut();
-			if( GetTimerOut && !dispResultFlag ){
+			if( timer.TimerTimeOut() && !dispResultFlag ){
 				dispResultFlag = true;
 				ansDsp.timeoutDisp();
 				Debug.Log ("timeout！！");
 				statusMng.playerAns( false );
-				GameObject aa = null;
-				nextTimerObj.TimerStart( aa );	
+				nextTimerObj.TimerStart( null );	
 			}	
 
 			if( nextTimerObj.TimeOut() ){
@@ -135,8 +133,7 @@ public class mondaiPart1 : MonoBehaviour{
 
 				for( int i = 0 ; i < 4 ; i++ ){
 					yontakuButtonList[i].button.SetActive(false);
-					Text aa = yontakuButtonList[i].txt;					
-					aa.text = string.Empty;
+					yontakuButtonList[i].txt.text = string.Empty;
 				}
 				activeFlag = true;
 				QuizObj.nextFlagON();
@@ -149,8 +146,7 @@ public class mondaiPart1 : MonoBehaviour{
 				string[] ansHairetu = QuizObj.GetSelectAns();
 				for( int i = 0 ; i < 4 ; i++ ){
 					yontakuButtonList[i].button.SetActive( true );
-					Text aa = yontakuButtonList[i].txt;					
-					aa.text = ansHairetu[i];
+					yontakuButtonList[i].txt.text = ansHairetu[i];
 				}
 				activeFlag = false;
 			}
