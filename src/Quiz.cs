@@ -37,7 +37,7 @@ public class Quiz : MonoBehaviour {
 	StatusManager statusMng;
 
 	List<Word> quizWordList = new List<Word>();
-	Word answerList;
+	Word currentWord;
 	int quizDBnum;
 	// Use this for initialization
 	void Awake () {
@@ -97,8 +97,8 @@ public class Quiz : MonoBehaviour {
 			// quizNoArray maps the play order to list indices, so questions come in shuffled
 			// order.
 			int no = quizNoArray [questionNo];
-			answerList = quizWordList [no];
-			questionlabel.text = answerList.question;
+			currentWord = quizWordList [no];
+			questionlabel.text = currentWord.question;
 			questNoLabel.text = "[" + (questionNo+1) + "/" + quizWordList.Count+ "]";
 			nextFlag = false;
 			dispQuestionFlag = true;
@@ -145,11 +145,11 @@ public class Quiz : MonoBehaviour {
 	}
 
 	public int MondaiKind() {
-		return answerList.kind;
+		return currentWord.kind;
 	}
 	
 	public int AnswerNo() {
-		return answerList.answerNo;
+		return currentWord.answerNo;
 	}
 	
 	public bool DispQuestionFlag() {
@@ -157,10 +157,10 @@ public class Quiz : MonoBehaviour {
 	}
 	public string[] GetSelectAns() {
 		string[] selectAns = new string[4];
-		selectAns[0] = answerList.select1;
-		selectAns[1] = answerList.select2;
-		selectAns[2] = answerList.select3;
-		selectAns[3] = answerList.select4;
+		selectAns[0] = currentWord.select1;
+		selectAns[1] = currentWord.select2;
+		selectAns[2] = currentWord.select3;
+		selectAns[3] = currentWord.select4;
 
 		return selectAns;
 	}
