@@ -230,15 +230,15 @@ public class Quiz : MonoBehaviour {
 		
 		for (int i = 0; i<quizDBnum; i++) {
 			if (kind == quizWordList[i].kind) {
-				int randomAnsStr = UnityEngine.Random.Range(0,2);
+				int randomAnsNo = UnityEngine.Random.Range(0,2);
 				
 				string question = quizWordList[i].question;
 				string select1 = quizWordList[i].select1;
-				if (randomAnsStr==0) {
+				if (randomAnsNo==0) {
 					while(true){
-						int randomMonStr = UnityEngine.Random.Range(0, selectAns1.Count);
-						if(select1!=selectAns1[randomMonStr]){
-							select1 = selectAns1[randomMonStr];
+						int randomMonNo = UnityEngine.Random.Range(0, selectAns1.Count);
+						if(select1!=selectAns1[randomMonNo]){
+							select1 = selectAns1[randomMonNo];
 							break;
 						}
 					}
@@ -249,7 +249,7 @@ public class Quiz : MonoBehaviour {
 				data2KindQ = new Word();
 				data2KindQ.no = quizWordList.Count;
 				data2KindQ.kind = 0;//０＝文章問題　１＝穴埋め問題
-				data2KindQ.answerNo = randomAnsStr;
+				data2KindQ.answerNo = randomAnsNo;
 				data2KindQ.select1 = quizWordList[i].select1;
 				data2KindQ.question = "日本語で" + question + "は 英語では" + select1 + "である";
 				MakeQuizData2KindList.Add(data2KindQ);
@@ -258,7 +258,7 @@ public class Quiz : MonoBehaviour {
 				cngData2KindQ = new Word();
 				cngData2KindQ.no = quizWordList.Count;
 				cngData2KindQ.kind = 0;//０＝文章問題　１＝穴埋め問題
-				cngData2KindQ.answerNo = randomAnsStr;
+				cngData2KindQ.answerNo = randomAnsNo;
 				data2KindQ.select1 = question;
 				cngData2KindQ.question = "英語で" + select1 + "は 日本語では" + question + "である";
 				CngMakeQuizData2KindList.Add(cngData2KindQ);
@@ -308,11 +308,11 @@ public class Quiz : MonoBehaviour {
 				
 				Word data4KindQ;
 				data4KindQ = new Word();
-				int randomAnsStr = UnityEngine.Random.Range(1,5);
-				data4KindQ.answerNo = randomAnsStr;
+				int randomAnsNo = UnityEngine.Random.Range(1,5);
+				data4KindQ.answerNo = randomAnsNo;
 				
-				string temp = ansStrs[randomAnsStr-1];
-				ansStrs[randomAnsStr-1] = ansStrs[0];
+				string temp = ansStrs[randomAnsNo-1];
+				ansStrs[randomAnsNo-1] = ansStrs[0];
 				ansStrs[0] = temp;
 				
 				data4KindQ.select1 = ansStrs[0];
@@ -370,13 +370,13 @@ public class Quiz : MonoBehaviour {
 				// Copies the source entry so its other fields carry over before being overwritten.
 				Word data4KindQ = quizWordList[i];
 				// Range with ints excludes the top value, so the correct choice slot is 1 to 4.
-				int randomAnsStr = UnityEngine.Random.Range(1,5);
-				data4KindQ.answerNo = randomAnsStr;
+				int randomAnsNo = UnityEngine.Random.Range(1,5);
+				data4KindQ.answerNo = randomAnsNo;
 				
 				// Swapping the true answer out of slot 0 into the chosen slot makes answerNo point
 				// at it.
-				string temp = ansStrs[randomAnsStr-1];
-				ansStrs[randomAnsStr-1] = ansStrs[0];
+				string temp = ansStrs[randomAnsNo-1];
+				ansStrs[randomAnsNo-1] = ansStrs[0];
 				ansStrs[0] = temp;
 				
 				data4KindQ.select1 = ansStrs[0];
